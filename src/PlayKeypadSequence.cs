@@ -16,7 +16,7 @@ public class PlayKeypadSequence : MonoBehaviour {
 
     bool runningSequence;
 
-    private void PlaySequence () {
+    public void PlaySequence () {
         Debug.Log("Playing Key Sequence");
         previousKey = -1;
         cnt = 0;

@@ -46,12 +46,48 @@ namespace AC
 			Target = AssignFile (constantID, Target);
 		}		
 
-		/// <summary>
-		/// Returns zero straight away, so the list moves on without playing, stopping or waiting.
-		/// </summary>
 		public override float Run ()
-		{			
-			return 0f;	
+		{
+			if (!isRunning)
+			{
+				isRunning = true;
+				VideoPlayer player = Target.GetComponent<VideoPlayer> ();
+
+				if (CurrentAction == PlayerActions.Play)
+				{
+					if (Url != string.Empty) player.url = Url;
+					player.waitForFirstFrame = WaitFirstFrame;
+					if (PlayChangesSettings) ApplySettings (player);
+					player.Play ();
+
+					if (UseWaitTime) return UseCustomWaitTime ? CustomWaitTime : (float) player.length;
+				}
+				else if (CurrentAction == PlayerActions.Stop)
+				{
+					player.Stop ();
+				}
+				else
+				{
+					ApplySettings (player);
+				}
+			}
+			else
+			{
+				isRunning = false;
+			}
+
+			return 0f;
+		}
+
+		void ApplySettings (VideoPlayer player)
+		{
+			player.isLooping = Loop;
+			player.playbackSpeed = PlaybackSpeed;
+			player.SetDirectAudioMute (0, Mute);
+			player.SetDirectAudioVolume (0, AudioVolume);
+			if (RenderTexture != null) player.targetTexture = RenderTexture;
+			if (NewCamera != null) player.targetCamera = NewCamera;
+			player.targetCameraAlpha = Alpha;
 		}
 
 		void GetSettingsFromPlayer ()

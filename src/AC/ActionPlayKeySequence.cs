@@ -23,14 +23,12 @@ namespace AC
 		{
 		}
 
-		/// <summary>
-		/// Returns zero on both calls, so the action finishes without delay and plays no notes.
-		/// </summary>
 		override public float Run ()
 		{		
 			if (!isRunning)
 			{
 				isRunning = true;
+				Object.FindObjectOfType<PlayKeypadSequence> ().PlaySequence ();
 
 				return 0.0f;
 			}

@@ -13,6 +13,7 @@ public class PlayKeypadSequence : MonoBehaviour {
     int cnt;
     int previousKey = -1;
     int lastKeyPressed = -1;
+    int presses;
 
     bool runningSequence;
 
@@ -74,16 +75,17 @@ public class PlayKeypadSequence : MonoBehaviour {
 
     public void PlayKey (int key) {
         lastKeyPressed = key;
+        presses++;
         sfxManager.Play(keySounds[key]);
         AdvGame.RunActionListAsset(dialogs[key]);
-        StartCoroutine(EndDialog(1.5f, key));
+        StartCoroutine(EndDialog(1.5f, presses));
     }
 
-    private IEnumerator EndDialog (float secs, int key) {
+    private IEnumerator EndDialog (float secs, int press) {
         yield return new WaitForSeconds(secs);
-        // Only the latest press may end dialog, so an earlier key's timer cannot cut off a newer
-        // key's line.
-        if (lastKeyPressed == key) {
+        // Only the latest press may end dialog, so an earlier press's timer cannot cut off a newer
+        // press's line.
+        if (presses == press) {
             KickStarter.dialog.KillDialog();
         }
     }

@@ -181,6 +181,8 @@ public class Tests
 		Assert.Equal ("5", Text (8));
 		Time.Advance (1.4f);
 		keypad.PlayKey (6);
+		Time.Advance (1f);
+		keypad.PlayKey (6);
 		Time.Advance (1.4f);
 		Assert.Equal (0, KickStarter.dialog.timesKilled);
 		Time.Advance (0.15f);

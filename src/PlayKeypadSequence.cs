@@ -12,7 +12,6 @@ public class PlayKeypadSequence : MonoBehaviour {
 
     int cnt;
     int previousKey = -1;
-    int lastKeyPressed = -1;
     int presses;
 
     bool runningSequence;
@@ -74,7 +73,6 @@ public class PlayKeypadSequence : MonoBehaviour {
     }
 
     public void PlayKey (int key) {
-        lastKeyPressed = key;
         presses++;
         sfxManager.Play(keySounds[key]);
         AdvGame.RunActionListAsset(dialogs[key]);
